@@ -849,7 +849,7 @@ public class LevelManager : MonoBehaviour
                             RotationVelocity = 0;
                             Background.GetComponent<Image>().color = Color.red;
                             PlayerPrefs.SetInt("InterstitialCounter", PlayerPrefs.GetInt("InterstitialCounter") + 1);
-
+                            AdManage.ShowInterstitial();
                         }
                     }
                 }
@@ -896,7 +896,7 @@ public class LevelManager : MonoBehaviour
                             RotationVelocity = 0;
                             Background.GetComponent<Image>().color = Color.red;
                             PlayerPrefs.SetInt("InterstitialCounter", PlayerPrefs.GetInt("InterstitialCounter") + 1);
-                            
+                            AdManage.ShowInterstitial();
                         }
                     }
                 }
@@ -943,7 +943,7 @@ public class LevelManager : MonoBehaviour
                             RotationVelocity = 0;
                             Background.GetComponent<Image>().color = Color.red;
                             PlayerPrefs.SetInt("InterstitialCounter", PlayerPrefs.GetInt("InterstitialCounter") + 1);
-                            
+                            AdManage.ShowInterstitial();
                         }
                     }
                 }
