@@ -97,8 +97,8 @@ public static class Program
             }
             else if (part is Image image)
             {
-                Vector2 size = part.gameObject.GetComponent<RectTransform>().sizeDelta;
-                string shape = size == default ? "" : $" {size.x:0.##}x{size.y:0.##} at {part.gameObject.GetComponent<RectTransform>().localEulerAngles.z:0.##}°";
+                RectTransform area = part.gameObject.GetComponent<RectTransform>();
+                string shape = area.sizeDelta == default ? "" : $" {area.sizeDelta.x:0.##}x{area.sizeDelta.y:0.##} at {area.localEulerAngles.z:0.##}°";
                 string colour = image.color == new Color(1, 1, 1, 1) ? "" : " " + ColourName(image.color);
                 Console.WriteLine("  " + part.gameObject.name + ":" + (image.sprite == null ? "" : " " + image.sprite.name) + shape + colour);
             }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class ChallengeTests : Play
@@ -19,7 +20,7 @@ public class ChallengeTests : Play
         Assert.InRange(Mark.rect.width, 50, 200);
         Assert.Equal(0, Mark.rect.width % Level.GrowingVelocity);
         Assert.Equal(Mark.rect.width, Mark.rect.height);
-        Assert.Equal(Level.ObjectItself.GetComponent<UnityEngine.UI.Image>().sprite, Level.ObjectMark.GetComponent<UnityEngine.UI.Image>().sprite);
+        Assert.Equal(Level.ObjectItself.GetComponent<Image>().sprite, Level.ObjectMark.GetComponent<Image>().sprite);
 
         TapAtSize(20, 20);
         Vector2 frozen = Shape.sizeDelta;

@@ -12,7 +12,7 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<GameObject> SceneObjects = new List<GameObject>();
-        internal static readonly List<(MonoBehaviour Script, string Method, double Due)> Invokes = new List<(MonoBehaviour Script, string Method, double Due)>();
+        internal static readonly List<(MonoBehaviour Script, string Method, double Due)> Invokes = new();
         internal static double Clock;
         internal static string PendingScene;
 
