@@ -162,7 +162,7 @@ public class LevelManager : MonoBehaviour
             {
                 if (UnstableVelocityTimer > UnstableVelocityChangeTime)
                 {
-                    RotationVelocity = Random.Range(GrowingVelocity - UnstableVelocityChangeValue, GrowingVelocity + UnstableVelocityChangeValue);
+                    RotationVelocity = Random.Range(RotationVelocity - UnstableVelocityChangeValue, RotationVelocity + UnstableVelocityChangeValue);
                     // The int overload gives 1 or 2, a random direction each period.
                     RotationWay = Random.Range(1, 3);
                     UnstableVelocityTimer = 0;
