@@ -51,7 +51,7 @@ public class GameStartManager : MonoBehaviour {
 		AdManage = FindObjectOfType<AdvertManager> ();
 		UI = GameObject.Find ("UI");
 		Background = UI.transform.FindChild ("Background").gameObject;
-		Background.GetComponent<Image>().color = new Color32((byte)255, (byte)253, (byte)210, (byte)255);
+		Background.GetComponent<Image>().color = new Color32(255, 253, 210, 255);
 		SoundManager = GameObject.Find ("SoundManager");
 		// SoundOnOff indexes the sprite array directly, so the array needs at least two entries; 0
 		// means sound on, 1 means off.
