@@ -179,7 +179,7 @@ public class GameStartManager : MonoBehaviour {
 			NameOfGame.SetActive (true); 
 			LatestScore.gameObject.SetActive (true);
 			LatestScore.text = " Latest Score - " + PlayerPrefs.GetInt("LatestScore");
-			ModeTextInfo.text = "Highest Score - " + PlayerPrefs.GetInt("HighestScore");;
+			ModeTextInfo.text = "Highest Score - " + PlayerPrefs.GetInt("HighestScore");
 			PlayButton.SetActive (true);
 			LevelSelectInputGameObject.SetActive (false);
 			LevelSelectInfo.SetActive (false);
