@@ -188,10 +188,8 @@ public class GameStartManager : MonoBehaviour {
 
 	}
 	public void LevelSearch(){
-		string InputText = LevelSelectInput.text;
 		int ParseNum;
-		bool ParseWorking = int.TryParse (InputText, out ParseNum);
-		if (ParseWorking) {
+		if (int.TryParse (LevelSelectInput.text, out ParseNum)) {
 			// Accepts only 1..LastLevelPlayed. For example, with LastLevelPlayed 5, input 3 is
 			// stored and input 6 or 0 is rejected.
 			if (PlayerPrefs.GetInt ("LastLevelPlayed") != 0 && ParseNum <= PlayerPrefs.GetInt ("LastLevelPlayed") && ParseNum > 0) {
